@@ -13,7 +13,7 @@ internal sealed class _SmallBasicProgram
 	private static Primitive p1;
 	private static Primitive p2;
 	private static Primitive p3;
-	private static Primitive positions;
+	private static Primitive position;
 	private static Primitive b_point;
 	private static Primitive b_bezieap;
 	private static Primitive b_bezieapd;
@@ -32,7 +32,7 @@ internal sealed class _SmallBasicProgram
 		p2 = Primitive.SetArrayValue((Primitive)0d, p2, (Primitive)"y");
 		p3 = Primitive.SetArrayValue((Primitive)0d, p3, (Primitive)"x");
 		p3 = Primitive.SetArrayValue((Primitive)0d, p3, (Primitive)"y");
-		positions = (Primitive)0d;
+		position = (Primitive)0d;
 		b_point = Primitive.SetArrayValue((Primitive)0d, b_point, (Primitive)"x");
 		b_point = Primitive.SetArrayValue((Primitive)0d, b_point, (Primitive)"y");
 		Turtle.Show();
@@ -64,11 +64,11 @@ internal sealed class _SmallBasicProgram
 	}
 	internal static void bezieacurves()
 	{
-		b_bezieap = (Primitive)1d - positions;
+		b_bezieap = (Primitive)1d - position;
 		b_bezieapd = b_bezieap * b_bezieap;
-		b_positiond = positions * positions;
-		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"x") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"x") * b_bezieap * positions + Primitive.GetArrayValue(p3, (Primitive)"x") * b_positiond, b_point, (Primitive)"x");
-		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"y") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"y") * b_bezieap * positions + Primitive.GetArrayValue(p3, (Primitive)"y") * b_positiond, b_point, (Primitive)"y");
+		b_positiond = position * position;
+		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"x") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"x") * b_bezieap * position + Primitive.GetArrayValue(p3, (Primitive)"x") * b_positiond, b_point, (Primitive)"x");
+		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"y") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"y") * b_bezieap * position + Primitive.GetArrayValue(p3, (Primitive)"y") * b_positiond, b_point, (Primitive)"y");
 	}
 	internal static void pickrandom()
 	{
@@ -143,16 +143,16 @@ internal sealed class _SmallBasicProgram
 		GraphicsWindow.PenColor = (Primitive)"#0067CE";
 		while (true)
 		{
-			if (!Primitive.ConvertToBoolean((positions < (Primitive)1d)))
+			if (!Primitive.ConvertToBoolean((position < (Primitive)1d)))
 			{
 				break;
 			}
 			bezieacurves();
 			bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"x"), bb_point, (Primitive)"x");
 			bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"y"), bb_point, (Primitive)"y");
-			positions += (Primitive)0.01;
+			position += (Primitive)0.01;
 			bezieacurves();
-			if (Primitive.ConvertToBoolean((positions >= (Primitive)0.5)))
+			if (Primitive.ConvertToBoolean((position >= (Primitive)0.5)))
 			{
 				GraphicsWindow.PenColor = (Primitive)"#00B500";
 			}
@@ -169,7 +169,7 @@ internal sealed class _SmallBasicProgram
 		p2 = Primitive.SetArrayValue((Primitive)0d, p2, (Primitive)"y");
 		p3 = Primitive.SetArrayValue((Primitive)0d, p3, (Primitive)"x");
 		p3 = Primitive.SetArrayValue((Primitive)0d, p3, (Primitive)"y");
-		positions = (Primitive)0d;
+		position = (Primitive)0d;
 		b_point = Primitive.SetArrayValue((Primitive)0d, b_point, (Primitive)"x");
 		b_point = Primitive.SetArrayValue((Primitive)0d, b_point, (Primitive)"y");
 		GraphicsWindow.Clear();

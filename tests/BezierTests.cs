@@ -10,7 +10,7 @@ public class BezierTests
 		// As _Main does before the first curve.
 		GraphicsWindow.Width = (Primitive)1280d;
 		GraphicsWindow.Height = (Primitive)720d;
-		Field("positions").SetValue(null, (Primitive)0d);
+		Field("position").SetValue(null, (Primitive)0d);
 	}
 
 	private static FieldInfo Field(string name)
@@ -50,7 +50,7 @@ public class BezierTests
 		_SmallBasicProgram.pickrandom();
 		_SmallBasicProgram.bezieaturtle();
 		CurveIsAt(Get("p3", "x"), Get("p3", "y"));
-		Field("positions").SetValue(null, (Primitive)0.5);
+		Field("position").SetValue(null, (Primitive)0.5);
 		_SmallBasicProgram.bezieacurves();
 		CurveIsAt((Get("p1", "x") + 2 * Get("p2", "x") + Get("p3", "x")) / 4, (Get("p1", "y") + 2 * Get("p2", "y") + Get("p3", "y")) / 4);
 	}
