@@ -43,7 +43,7 @@ internal sealed class _SmallBasicProgram
 		bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"x"), bb_point, (Primitive)"x");
 		bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"y"), bb_point, (Primitive)"y");
 		pickrandom();
-		bezieaturtle();
+		bezierturtle();
 		@true = (Primitive)"true";
 		@false = (Primitive)"false";
 		while (true)
@@ -56,13 +56,13 @@ internal sealed class _SmallBasicProgram
 			{
 				reset();
 				pickrandom();
-				bezieaturtle();
+				bezierturtle();
 			}
 		}
 		TextWindow.PauseIfVisible();
 		SmallBasicApplication.EndProgram();
 	}
-	internal static void bezieacurves()
+	internal static void beziercurves()
 	{
 		b_bezieap = (Primitive)1d - position;
 		b_bezieapd = b_bezieap * b_bezieap;
@@ -138,7 +138,7 @@ internal sealed class _SmallBasicProgram
 		GraphicsWindow.DrawBoundText(Primitive.GetArrayValue(p3, (Primitive)"x"), Primitive.GetArrayValue(p3, (Primitive)"y"), (Primitive)1000d, (Primitive)"도착점 - x :" + Primitive.GetArrayValue(p3, (Primitive)"x") + (Primitive)", y : " + Primitive.GetArrayValue(p3, (Primitive)"y"));
 		GraphicsWindow.FillRectangle(Primitive.GetArrayValue(p3, (Primitive)"x") - size / (Primitive)2d, Primitive.GetArrayValue(p3, (Primitive)"y") - size / (Primitive)2d, size, size);
 	}
-	internal static void bezieaturtle()
+	internal static void bezierturtle()
 	{
 		GraphicsWindow.PenColor = (Primitive)"#0067CE";
 		while (true)
@@ -147,11 +147,11 @@ internal sealed class _SmallBasicProgram
 			{
 				break;
 			}
-			bezieacurves();
+			beziercurves();
 			bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"x"), bb_point, (Primitive)"x");
 			bb_point = Primitive.SetArrayValue(Primitive.GetArrayValue(b_point, (Primitive)"y"), bb_point, (Primitive)"y");
 			position += (Primitive)0.01;
-			bezieacurves();
+			beziercurves();
 			if (Primitive.ConvertToBoolean((position >= (Primitive)0.5)))
 			{
 				GraphicsWindow.PenColor = (Primitive)"#00B500";

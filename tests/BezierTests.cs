@@ -48,10 +48,10 @@ public class BezierTests
 	public void CurvePassesTheMidpointAndEndsAtTheEndPoint()
 	{
 		_SmallBasicProgram.pickrandom();
-		_SmallBasicProgram.bezieaturtle();
+		_SmallBasicProgram.bezierturtle();
 		CurveIsAt(Get("p3", "x"), Get("p3", "y"));
 		Field("position").SetValue(null, (Primitive)0.5);
-		_SmallBasicProgram.bezieacurves();
+		_SmallBasicProgram.beziercurves();
 		CurveIsAt((Get("p1", "x") + 2 * Get("p2", "x") + Get("p3", "x")) / 4, (Get("p1", "y") + 2 * Get("p2", "y") + Get("p3", "y")) / 4);
 	}
 
@@ -59,12 +59,12 @@ public class BezierTests
 	public void AfterResetTheNextCurveIsDrawnFromItsStart()
 	{
 		_SmallBasicProgram.pickrandom();
-		_SmallBasicProgram.bezieaturtle();
+		_SmallBasicProgram.bezierturtle();
 		_SmallBasicProgram.reset();
 		_SmallBasicProgram.pickrandom();
-		_SmallBasicProgram.bezieacurves();
+		_SmallBasicProgram.beziercurves();
 		CurveIsAt(Get("p1", "x"), Get("p1", "y"));
-		_SmallBasicProgram.bezieaturtle();
+		_SmallBasicProgram.bezierturtle();
 		CurveIsAt(Get("p3", "x"), Get("p3", "y"));
 	}
 }
