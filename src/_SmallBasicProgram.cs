@@ -15,8 +15,8 @@ internal sealed class _SmallBasicProgram
 	private static Primitive p3;
 	private static Primitive position;
 	private static Primitive b_point;
-	private static Primitive b_bezieap;
-	private static Primitive b_bezieapd;
+	private static Primitive b_rest;
+	private static Primitive b_restd;
 	private static Primitive b_positiond;
 	private static Primitive border;
 	private static Primitive size;
@@ -64,11 +64,11 @@ internal sealed class _SmallBasicProgram
 	}
 	internal static void beziercurves()
 	{
-		b_bezieap = (Primitive)1d - position;
-		b_bezieapd = b_bezieap * b_bezieap;
+		b_rest = (Primitive)1d - position;
+		b_restd = b_rest * b_rest;
 		b_positiond = position * position;
-		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"x") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"x") * b_bezieap * position + Primitive.GetArrayValue(p3, (Primitive)"x") * b_positiond, b_point, (Primitive)"x");
-		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"y") * b_bezieapd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"y") * b_bezieap * position + Primitive.GetArrayValue(p3, (Primitive)"y") * b_positiond, b_point, (Primitive)"y");
+		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"x") * b_restd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"x") * b_rest * position + Primitive.GetArrayValue(p3, (Primitive)"x") * b_positiond, b_point, (Primitive)"x");
+		b_point = Primitive.SetArrayValue(Primitive.GetArrayValue(p1, (Primitive)"y") * b_restd + (Primitive)2d * Primitive.GetArrayValue(p2, (Primitive)"y") * b_rest * position + Primitive.GetArrayValue(p3, (Primitive)"y") * b_positiond, b_point, (Primitive)"y");
 	}
 	internal static void pickrandom()
 	{
